@@ -1,0 +1,21 @@
+using System;
+using System.Windows.Forms;
+
+namespace DDSMetadataMigration
+{
+	static class Program
+	{
+		/// <summary>
+		/// The main entry point for the application.
+		/// </summary>
+		[STAThread]
+		static void Main()
+		{
+			// Both calls must run before Application.Run creates the first window.
+			Application.EnableVisualStyles();
+			Application.SetCompatibleTextRenderingDefault(false);
+			Application.Run(new Form1());
+		}
+	}
+
+}
