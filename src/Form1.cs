@@ -1,4 +1,3 @@
-using QuatefenCore;
 using System;
 using System.Configuration;
 using System.Data;
