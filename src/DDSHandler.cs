@@ -697,6 +697,10 @@ namespace DDSMetadataMigration
                     cmd.Parameters.AddWithValue("@continuesequenceonreject", objSecureSignDocument.continueSequenceOnReject);
                     cmd.Parameters.AddWithValue("@consent_text", objSecureSignDocument.consentText);
                     cmd.Parameters.AddWithValue("@template_id", null);
+                    foreach (SqliteParameter param in cmd.Parameters)
+                    {
+                        param.Value = param.Value ?? DBNull.Value;
+                    }
 
                     lCreatedDocMetadataID = Convert.ToInt32(cmd.ExecuteScalar());
                 }
@@ -764,6 +768,10 @@ namespace DDSMetadataMigration
                             cmd.Parameters.AddWithValue("@consentstatus", objSignatory.consentstatus);
                             cmd.Parameters.AddWithValue("@signused", objSignatory.signused);
                             cmd.Parameters.AddWithValue("@stampused", objSignatory.stampused);
+                            foreach (SqliteParameter param in cmd.Parameters)
+                            {
+                                param.Value = param.Value ?? DBNull.Value;
+                            }
 
                             lDDSSignatoriesInsertID = Convert.ToInt32(cmd.ExecuteScalar());
                             if (lDDSSignatoriesInsertID > 0)
