@@ -43,7 +43,7 @@ namespace DDSMetadataMigration.Tests
             Directory.Delete(m_strRoot, true);
         }
 
-        /// <summary>Writes a mailbox, with Created/metadata.xml holding fileText unless it is null.</summary>
+        /// <summary>Writes a mailbox, with Created/metadata.xml holding strFileText unless it is null.</summary>
         private string fnMakeMailbox(string strName, string strFileText)
         {
             string strMailbox = Path.Combine(m_strMaildata, strName);
