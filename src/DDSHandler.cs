@@ -324,7 +324,7 @@ namespace DDSMetadataMigration
                                     xnsignatories = xnnode.SelectSingleNode("signatories");
                                 }
                                 XmlNodeList lstXmlNodeSignatorylist = null;
-                                if (xnsignatories.SelectNodes("signatoryinfo") != null)
+                                if (xnsignatories != null && xnsignatories.SelectNodes("signatoryinfo") != null)
                                 {
                                     lstXmlNodeSignatorylist = xnsignatories.SelectNodes("signatoryinfo");
                                 }
@@ -419,7 +419,7 @@ namespace DDSMetadataMigration
 
                                 bool bFilterHasNotSigned = false;
 
-                                if (lstXmlNodeSignatorylist.Count > 0)
+                                if (lstXmlNodeSignatorylist != null && lstXmlNodeSignatorylist.Count > 0)
                                 {
                                     objsecuresigndocument.lstSignatoryInfo = new List<SignatoryInfo>();
                                     for (int j = 0; j < lstXmlNodeSignatorylist.Count; j++)
@@ -432,7 +432,7 @@ namespace DDSMetadataMigration
                                         string strDeclinedReason = string.Empty;
                                         string strSignDateTime = string.Empty;
                                         string strNotificationReminderCount = "0";
-                                        string strSignatoryOrder = string.Empty;
+                                        string strSignatoryOrder = "0";
                                         string strconsentstatus = string.Empty;
 
                                         Dictionary<string, string> dCustomFields = new Dictionary<string, string>();
@@ -609,9 +609,9 @@ namespace DDSMetadataMigration
                         foreach (SecureSignDocument objSecureSignDocument in lstdoctovalidate)
                         {
                             //Insert into Metadata
-                            InsertIntoDDSMetadata(objSecureSignDocument, strDBBaseFolder, strQuatefenDBConnString);
+                            bretValue = InsertIntoDDSMetadata(objSecureSignDocument, strDBBaseFolder, strQuatefenDBConnString) && bretValue;
                         }
-                        bRetVal = true;
+                        bRetVal = bretValue;
                     }
                     catch (Exception ex)
                     {
@@ -703,6 +703,7 @@ namespace DDSMetadataMigration
                     }
 
                     lCreatedDocMetadataID = Convert.ToInt32(cmd.ExecuteScalar());
+                    bRetValue = lCreatedDocMetadataID > 0;
                 }
 
                 if (objSecureSignDocument.lstSignatoryInfo != null && objSecureSignDocument.lstSignatoryInfo.Count > 0)

@@ -130,6 +130,32 @@ namespace DDSMetadataMigration.Tests
         }
 
         [Fact]
+        public void DocumentsWithoutSignatoriesOrSignatoryOrderAreMigrated()
+        {
+            string strMailbox = fnMakeMailbox("carol", fnEncrypt("<securedocument>" +
+                "<metadata><lid>carol@example.com</lid><docreference>REF-2</docreference></metadata>" +
+                "<metadata><lid>carol@example.com</lid><docreference>REF-3</docreference>" +
+                "<signatories><signatoryinfo><signatoryname>d@example.com</signatoryname></signatoryinfo></signatories></metadata>" +
+                "</securedocument>", Constants.IOSEXCHANGE));
+
+            Assert.True(fnMigrate(strMailbox));
+
+            Assert.Equal(new[] { "REF-2", "REF-3" }, fnRows("SELECT docreference FROM dds_created_metadata ORDER BY docreference").ConvertAll(aoRow => (string)aoRow[0]));
+            Assert.Equal(new object[] { "d@example.com", 0L }, Assert.Single(fnRows("SELECT signatoryemail, signatoryorder FROM dds_signatories")));
+        }
+
+        [Fact]
+        public void MigrateReportsDocumentsThatAreNotStored()
+        {
+            string strMailbox = fnMakeMailbox("alice", fnEncrypt(METADATA, Constants.IOSEXCHANGE));
+            Assert.True(fnMigrate(strMailbox));
+
+            // REF-1 is stored already, so its insert fails on the second run.
+            Assert.False(fnMigrate(strMailbox));
+            Assert.Single(fnRows("SELECT * FROM dds_created_metadata"));
+        }
+
+        [Fact]
         public void MetadataThatDoesNotDecryptIsSkipped()
         {
             string strMailbox = fnMakeMailbox("mallory", fnEncrypt(METADATA, "another key"));
