@@ -30,12 +30,12 @@ namespace DDSMetadataMigration
 		{
 			this.btnMigrate = new System.Windows.Forms.Button();
 			this.textMaildataFolder = new System.Windows.Forms.TextBox();
-			this.label1 = new System.Windows.Forms.Label();
+			this.lblMaildataFolder = new System.Windows.Forms.Label();
 			this.lblMigrateTo = new System.Windows.Forms.Label();
 			this.textDDSDatabase = new System.Windows.Forms.TextBox();
 			this.radioCloud = new System.Windows.Forms.RadioButton();
 			this.radioHybrid = new System.Windows.Forms.RadioButton();
-			this.label3 = new System.Windows.Forms.Label();
+			this.lblMode = new System.Windows.Forms.Label();
 			this.textQuatefenDatabase = new System.Windows.Forms.TextBox();
 			this.lblQuatefenConn = new System.Windows.Forms.Label();
 			this.SuspendLayout();
@@ -48,7 +48,7 @@ namespace DDSMetadataMigration
 			this.btnMigrate.TabIndex = 0;
 			this.btnMigrate.Text = "Migrate to SQLite";
 			this.btnMigrate.UseVisualStyleBackColor = true;
-			this.btnMigrate.Click += new System.EventHandler(this.button1_Click);
+			this.btnMigrate.Click += new System.EventHandler(this.btnMigrate_Click);
 			// 
 			// textMaildataFolder
 			// 
@@ -57,14 +57,14 @@ namespace DDSMetadataMigration
 			this.textMaildataFolder.Size = new System.Drawing.Size(497, 20);
 			this.textMaildataFolder.TabIndex = 1;
 			// 
-			// label1
+			// lblMaildataFolder
 			// 
-			this.label1.AutoSize = true;
-			this.label1.Location = new System.Drawing.Point(13, 77);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(107, 13);
-			this.label1.TabIndex = 2;
-			this.label1.Text = "Maildata folder Path: ";
+			this.lblMaildataFolder.AutoSize = true;
+			this.lblMaildataFolder.Location = new System.Drawing.Point(13, 77);
+			this.lblMaildataFolder.Name = "lblMaildataFolder";
+			this.lblMaildataFolder.Size = new System.Drawing.Size(107, 13);
+			this.lblMaildataFolder.TabIndex = 2;
+			this.lblMaildataFolder.Text = "Maildata folder Path: ";
 			// 
 			// lblMigrateTo
 			// 
@@ -106,14 +106,14 @@ namespace DDSMetadataMigration
 			this.radioHybrid.UseVisualStyleBackColor = true;
 			this.radioHybrid.CheckedChanged += new System.EventHandler(this.radioHybrid_CheckedChanged);
 			// 
-			// label3
+			// lblMode
 			// 
-			this.label3.AutoSize = true;
-			this.label3.Location = new System.Drawing.Point(31, 32);
-			this.label3.Name = "label3";
-			this.label3.Size = new System.Drawing.Size(40, 13);
-			this.label3.TabIndex = 7;
-			this.label3.Text = "Mode: ";
+			this.lblMode.AutoSize = true;
+			this.lblMode.Location = new System.Drawing.Point(31, 32);
+			this.lblMode.Name = "lblMode";
+			this.lblMode.Size = new System.Drawing.Size(40, 13);
+			this.lblMode.TabIndex = 7;
+			this.lblMode.Text = "Mode: ";
 			// 
 			// textQuatefenDatabase
 			// 
@@ -138,12 +138,12 @@ namespace DDSMetadataMigration
 			this.ClientSize = new System.Drawing.Size(693, 246);
 			this.Controls.Add(this.lblQuatefenConn);
 			this.Controls.Add(this.textQuatefenDatabase);
-			this.Controls.Add(this.label3);
+			this.Controls.Add(this.lblMode);
 			this.Controls.Add(this.radioHybrid);
 			this.Controls.Add(this.radioCloud);
 			this.Controls.Add(this.textDDSDatabase);
 			this.Controls.Add(this.lblMigrateTo);
-			this.Controls.Add(this.label1);
+			this.Controls.Add(this.lblMaildataFolder);
 			this.Controls.Add(this.textMaildataFolder);
 			this.Controls.Add(this.btnMigrate);
 			this.Name = "Form1";
@@ -159,12 +159,12 @@ namespace DDSMetadataMigration
 
 		private System.Windows.Forms.Button btnMigrate;
 		private System.Windows.Forms.TextBox textMaildataFolder;
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label lblMaildataFolder;
 		private System.Windows.Forms.Label lblMigrateTo;
 		private System.Windows.Forms.TextBox textDDSDatabase;
 		private System.Windows.Forms.RadioButton radioCloud;
 		private System.Windows.Forms.RadioButton radioHybrid;
-		private System.Windows.Forms.Label label3;
+		private System.Windows.Forms.Label lblMode;
 		private System.Windows.Forms.TextBox textQuatefenDatabase;
 		private System.Windows.Forms.Label lblQuatefenConn;
 	}

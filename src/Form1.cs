@@ -14,11 +14,11 @@ namespace DDSMetadataMigration
 			InitializeComponent();
 		}
 
-		private void button1_Click(object sender, EventArgs e)
+		private void btnMigrate_Click(object sender, EventArgs e)
 		{
 			btnMigrate.Enabled = false;
 			string maildatafolderpath = textMaildataFolder.Text.Trim();
-			string ddsDBConn = textDDSDatabase.Text.Trim(); ;
+			string ddsDBConn = textDDSDatabase.Text.Trim();
 			string xmlpath = String.Empty;
 			string email = String.Empty;
 			DDSHandler ddsHandler = new DDSHandler(maildatafolderpath, ddsDBConn);
