@@ -221,10 +221,10 @@ namespace DDSMetadataMigration
                                     strOwner = xnnode["docowner"].InnerText;
                                 }
 
-                                string firstexpirydate = string.Empty;
+                                string strDocExpiryDate = string.Empty;
                                 if (xnnode["docexpiry"] != null)
                                 {
-                                    firstexpirydate = xnnode["docexpiry"].InnerText;
+                                    strDocExpiryDate = xnnode["docexpiry"].InnerText;
                                 }
 
                                 string strDocExpirydateFromDate = string.Empty;
@@ -245,10 +245,10 @@ namespace DDSMetadataMigration
                                     strCreationDate = xnnode["creationdate"].InnerText;
                                 }
 
-                                string strownerlogouturl = string.Empty;
+                                string strOwnerManagerUrl = string.Empty;
                                 if (xnnode["ownermanagerurl"] != null)
                                 {
-                                    strownerlogouturl = xnnode["ownermanagerurl"].InnerText;
+                                    strOwnerManagerUrl = xnnode["ownermanagerurl"].InnerText;
                                 }
                                 
 
@@ -360,9 +360,9 @@ namespace DDSMetadataMigration
                                 {
                                     objsecuresigndocument.templateUsed = strtemplateused;
                                 }
-                                if (!string.IsNullOrEmpty(strownerlogouturl))
+                                if (!string.IsNullOrEmpty(strOwnerManagerUrl))
                                 {
-                                    objsecuresigndocument.ownermanagerurl = strownerlogouturl;
+                                    objsecuresigndocument.ownermanagerurl = strOwnerManagerUrl;
                                 }
                                 if (!string.IsNullOrEmpty(document_message))
                                 {
@@ -400,9 +400,9 @@ namespace DDSMetadataMigration
                                 {
                                     objsecuresigndocument.document_owner = strOwner;
                                 }
-                                if (!string.IsNullOrEmpty(firstexpirydate))
+                                if (!string.IsNullOrEmpty(strDocExpiryDate))
                                 {
-                                    objsecuresigndocument.expiry_date = Convert.ToDateTime(firstexpirydate, System.Globalization.CultureInfo.InvariantCulture);
+                                    objsecuresigndocument.expiry_date = Convert.ToDateTime(strDocExpiryDate, System.Globalization.CultureInfo.InvariantCulture);
                                 }
                                 if (!string.IsNullOrEmpty(strDocExpirydateFromDate))
                                 {
@@ -788,7 +788,7 @@ namespace DDSMetadataMigration
                         //update the dds_custom_fields table
                         if (objSignatory.customFields != null && objSignatory.customFields.Count > 0 && !string.IsNullOrEmpty(objSecureSignDocument.templateUsed))
                         {
-                            foreach (KeyValuePair<string, string> itam in objSignatory.customFields)
+                            foreach (KeyValuePair<string, string> customField in objSignatory.customFields)
                             {
                                 using (SqliteCommand cmd = fnCreateCommandObjectWithoutTransaction("INSERT INTO dds_custom_fields(" +
                                       "dds_signatories_id," +
@@ -806,10 +806,10 @@ namespace DDSMetadataMigration
                                       ");", m_dbConnection))
                                 {
                                     cmd.Parameters.AddWithValue("@dds_signatories_id", lDDSSignatoriesInsertID);
-                                    cmd.Parameters.AddWithValue("@field_label", objSecureSignDocument.customfields[itam.Key]);
+                                    cmd.Parameters.AddWithValue("@field_label", objSecureSignDocument.customfields[customField.Key]);
                                     cmd.Parameters.AddWithValue("@type", 1);
-                                    cmd.Parameters.AddWithValue("@value", itam.Value);
-                                    cmd.Parameters.AddWithValue("@default_value", itam.Value);
+                                    cmd.Parameters.AddWithValue("@value", customField.Value);
+                                    cmd.Parameters.AddWithValue("@default_value", customField.Value);
 
                                     if (cmd.ExecuteNonQuery() > 0)
                                     {
@@ -965,13 +965,13 @@ namespace DDSMetadataMigration
             try
             {
                 // Check for table existance
-                bool bTablesMissing = false;
+                bool bTableExists = false;
                 using (SqliteCommand cmd = new SqliteCommand("SELECT name FROM Sqlite_master WHERE type='table' AND name='dds_templates';", dbConnection))
                 {
                     res = cmd.ExecuteReader();
                     if (res.Read())
                     {
-                        bTablesMissing = true;
+                        bTableExists = true;
                     }
                     if (res != null)
                     {
@@ -980,7 +980,7 @@ namespace DDSMetadataMigration
                     }
                 }
 
-                if (!bTablesMissing)
+                if (!bTableExists)
                 {
                     //Create tables
                     using (SqliteCommand cmd = new SqliteCommand("" +
@@ -1006,7 +1006,7 @@ namespace DDSMetadataMigration
                     res = cmd.ExecuteReader();
                     if (res.Read())
                     {
-                        bTablesMissing = true;
+                        bTableExists = true;
                     }
                     if (res != null)
                     {
@@ -1015,7 +1015,7 @@ namespace DDSMetadataMigration
                     }
                 }
 
-                if (!bTablesMissing)
+                if (!bTableExists)
                 {
                     //Create tables
                     using (SqliteCommand cmd = new SqliteCommand("" +
@@ -1052,7 +1052,7 @@ namespace DDSMetadataMigration
                     res = cmd.ExecuteReader();
                     if (res.Read())
                     {
-                        bTablesMissing = true;
+                        bTableExists = true;
                     }
                     if (res != null)
                     {
@@ -1061,7 +1061,7 @@ namespace DDSMetadataMigration
                     }
                 }
 
-                if (!bTablesMissing)
+                if (!bTableExists)
                 {
                     //Create tables
                     using (SqliteCommand cmd = new SqliteCommand("" +
@@ -1093,7 +1093,7 @@ namespace DDSMetadataMigration
                     res = cmd.ExecuteReader();
                     if (res.Read())
                     {
-                        bTablesMissing = true;
+                        bTableExists = true;
                     }
                     if (res != null)
                     {
@@ -1102,7 +1102,7 @@ namespace DDSMetadataMigration
                     }
                 }
 
-                if (!bTablesMissing)
+                if (!bTableExists)
                 {
                     //Create tables
                     using (SqliteCommand cmd = new SqliteCommand("" +
