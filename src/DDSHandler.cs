@@ -352,7 +352,6 @@ namespace DDSMetadataMigration
 
                                 if (dResult != null && dResult.Count > 0)
                                 {
-                                    objsecuresigndocument.customfields = new Dictionary<string, string>();
                                     objsecuresigndocument.customfields = dResult;
                                 }
 
@@ -424,7 +423,7 @@ namespace DDSMetadataMigration
                                     objsecuresigndocument.lstSignatoryInfo = new List<SignatoryInfo>();
                                     for (int j = 0; j < lstXmlNodeSignatorylist.Count; j++)
                                     {
-                                        XmlNode xnChildNode = (XmlNode)lstXmlNodeSignatorylist.Item(j);
+                                        XmlNode xnChildNode = lstXmlNodeSignatorylist.Item(j);
                                         string strsignatoryName = string.Empty;
                                         string strsignatorydisplayname = string.Empty;
                                         string strhassigned = string.Empty;
@@ -434,8 +433,6 @@ namespace DDSMetadataMigration
                                         string strNotificationReminderCount = "0";
                                         string strSignatoryOrder = "0";
                                         string strconsentstatus = string.Empty;
-
-                                        Dictionary<string, string> dCustomFields = new Dictionary<string, string>();
 
                                         SignatoryInfo objsignatoryinfo = new SignatoryInfo();
                                         if (xnChildNode != null)
@@ -691,7 +688,7 @@ namespace DDSMetadataMigration
                     cmd.Parameters.AddWithValue("@docowner", objSecureSignDocument.document_owner);
                     cmd.Parameters.AddWithValue("@docexpiry", objSecureSignDocument.expiry_date);
                     cmd.Parameters.AddWithValue("@docexpiryfromdate", objSecureSignDocument.from_expiry_date);
-                    cmd.Parameters.AddWithValue("@allowexpiry", objSecureSignDocument.allow_Expiry); ;
+                    cmd.Parameters.AddWithValue("@allowexpiry", objSecureSignDocument.allow_Expiry);
                     cmd.Parameters.AddWithValue("@creationdate", objSecureSignDocument.CreationDate);
                     cmd.Parameters.AddWithValue("@showconsentforeverydoc", objSecureSignDocument.showConsentForEveryDoc);
                     cmd.Parameters.AddWithValue("@continuesequenceonreject", objSecureSignDocument.continueSequenceOnReject);
